@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SendToGoogleDrive;
 using SendToGoogleDrive.Properties;
@@ -19,9 +20,7 @@ namespace SendToGoogleDrive
         {
             List<string> fileFields = new List<string>();
             fileFields.Add("{");
-            // The name is spliced into JSON unescaped, so a quote or backslash in it makes the
-            // Parse below throw.
-            fileFields.Add("\"title\": \"" + myFolderName + "\",");
+            fileFields.Add("\"title\": " + JsonConvert.ToString(myFolderName) + ",");
             fileFields.Add("\"parents\": [{\"id\":\"" + myfolder.id + "\"}],");
             fileFields.Add("\"mimeType\": \"application/vnd.google-apps.folder\"");
             fileFields.Add("}");

@@ -42,6 +42,14 @@ public class FolderTests
     }
 
     [Fact]
+    public void CreateFolderKeepsQuotesAndBackslashes()
+    {
+        Autentication myAutentication = new Autentication("code");
+        Folder.CreateFolder(myAutentication, new Folder { id = "root" }, @"My ""Docs"" C:\new");
+        Assert.Contains(Folder.Get(myAutentication), a => a.name == @"     My ""Docs"" C:\new");
+    }
+
+    [Fact]
     public void MainCreatesUnderTheSelectedFolder()
     {
         new Autentication("code");
