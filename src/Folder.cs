@@ -21,7 +21,7 @@ namespace SendToGoogleDrive
             List<string> fileFields = new List<string>();
             fileFields.Add("{");
             fileFields.Add("\"title\": " + JsonConvert.ToString(myFolderName) + ",");
-            fileFields.Add("\"parents\": [{\"id\":\"" + myfolder.id + "\"}],");
+            fileFields.Add("\"parents\": [{\"id\":" + JsonConvert.ToString(myfolder.id) + "}],");
             fileFields.Add("\"mimeType\": \"application/vnd.google-apps.folder\"");
             fileFields.Add("}");
             String ret = String.Join(" ", fileFields.ToArray());
@@ -65,7 +65,8 @@ namespace SendToGoogleDrive
                 // A missing "editable" or "parents" token makes this loop throw rather than skip
                 // the item.
                 if (item.SelectToken("editable").ToString().ToLower() == "true"
-                    && explicitlyTrashed == null)
+                    && explicitlyTrashed == null
+                    && item.SelectToken("parents").HasValues)
                 {
                     // Only the first parent is used; a folder with several parents is placed under
                     // one of them.

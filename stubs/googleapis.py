@@ -35,12 +35,12 @@ class Handler(BaseHTTPRequestHandler):
             found = [item for item in items if item["mimeType"] == mimeType]
             return 200, {"items": found[:int(query["maxResults"])]}
         folder = json.loads(body)
-        parent = folder["parents"][0]["id"]
-        if parent != "root" and parent not in [item["id"] for item in items]:
+        parents = [{"id": parent["id"], "isRoot": parent["id"] == "root"} for parent in folder["parents"]]
+        if any(not parent["isRoot"] and parent["id"] not in [item["id"] for item in items] for parent in parents):
             return 404, {"error": "notFound"}
         items.append({"id": uuid.uuid4().hex, "title": folder["title"], "mimeType": folder["mimeType"],
                       "editable": True, "userPermission": {"role": "owner"},
-                      "parents": [{"id": parent, "isRoot": parent == "root"}]})
+                      "parents": parents})
         return 200, items[-1]
 
     def do_GET(self):

@@ -35,6 +35,8 @@ public class FolderTests
         Folder.CreateFolder(myAutentication, new Folder { id = "root" }, "Tree A");
         Folder myParent = Folder.Get(myAutentication).First(a => a.name.Trim() == "Tree A");
         Folder.CreateFolder(myAutentication, myParent, "Tree A child");
+        HttpWeb.Post(Resource.GoogleDriveAPIURL + "?oauth_token=" + myAutentication.accessToken, "application/json",
+            "{\"title\": \"Shared\", \"parents\": [], \"mimeType\": \"application/vnd.google-apps.folder\"}");
         var myFolders = Folder.Get(myAutentication);
         Assert.Equal("root", myFolders[0].name);
         Assert.Equal(new[] { "     Tree A", "          Tree A child", "     Tree B" },
