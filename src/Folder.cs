@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SendToGoogleDrive;
 using SendToGoogleDrive.Properties;
 using System;
 using System.Collections.Generic;
@@ -24,11 +23,10 @@ namespace SendToGoogleDrive
             fileFields.Add("\"parents\": [{\"id\":" + JsonConvert.ToString(myfolder.id) + "}],");
             fileFields.Add("\"mimeType\": \"application/vnd.google-apps.folder\"");
             fileFields.Add("}");
-            String ret = String.Join(" ", fileFields.ToArray());
-            JObject NewFolder = JObject.Parse(ret);
+            JObject.Parse(String.Join(" ", fileFields.ToArray()));
             string url = Resource.GoogleDriveAPIURL +
                 "?oauth_token=" + myAutentication.accessToken;
-            string returnString = HttpWeb.PostJson(url, fileFields);
+            HttpWeb.PostJson(url, fileFields);
         }
 
         public static List<Folder> Get(Autentication myAutentication)
