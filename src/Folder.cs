@@ -68,9 +68,9 @@ namespace SendToGoogleDrive
                 {
                     // Only the first parent is used; a folder with several parents is placed under
                     // one of them.
-                    var parents = item.SelectToken("parents").FirstOrDefault();
-                    var parentid = parents.SelectToken("id");
-                    var isRoot = parents.SelectToken("isRoot");
+                    var parent = item.SelectToken("parents").FirstOrDefault();
+                    var parentid = parent.SelectToken("id");
+                    var isRoot = parent.SelectToken("isRoot");
 
                     Folders.Add(new Folder
                     {
